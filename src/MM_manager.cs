@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Main menu manager: shows the saved cash and medals, and holds one loading slider per level.
+/// </summary>
+public class MM_manager : MonoBehaviour {
+	[Serializable]
+	public class MM_LevelSelection
+	{
+		public Slider[] LoadingSlder;
+	};
+	public MM_LevelSelection OBLevelselection;
+
+	public Text TxtCash;
+	public Text TxtMedal;
+
+	void Start ()
+	{
+		PlayerPref.TotalDoller = PlayerPrefs.GetInt ("TotalDoller");
+		PlayerPref.TotalMedal = PlayerPrefs.GetInt ("TotalMedal");
+		ResetDoler ();
+	}
+
+	public void ResetDoler ()
+	{
+		TxtCash.text = PlayerPref.TotalDoller.ToString ();
+		TxtMedal.text = PlayerPref.TotalMedal.ToString ();
+	}
+
+	public void ShoptoMenu ()
+	{
+		ResetDoler ();
+	}
+}

@@ -1,0 +1,19 @@
+// Stand-in for Unity Ads (UnityEngine.Advertisements): no ad is ever filled, so IsReady answers false.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback { get; set; }
+    }
+
+    public static class Advertisement
+    {
+        public static void Initialize(string gameId) { }
+        public static bool IsReady(string placementId) { return false; }
+        public static void Show(string placementId, ShowOptions showOptions) { }
+    }
+}
