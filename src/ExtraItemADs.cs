@@ -159,8 +159,7 @@ public class ExtraItemADs : MonoBehaviour {
         weaponObj = PlayerWeaponsComponent.weaponOrder[PlayerPref.primarygun+2];
         WeaponBehaviorComponent = weaponObj.GetComponent<WeaponBehavior>();
         WeaponBehaviorComponent.ammo = WeaponBehaviorComponent.maxAmmo;
-        // TxtAmo is overwritten below, so it ends up showing the secondary gun.
-        TxtAmo.text = WeaponBehaviorComponent.ammo + "/" + WeaponBehaviorComponent.maxAmmo;
+        TxtAmoPrimary.text = WeaponBehaviorComponent.ammo + "/" + WeaponBehaviorComponent.maxAmmo;
 
         weaponObj = PlayerWeaponsComponent.weaponOrder[PlayerPref.secondarygun + 2];
         WeaponBehaviorComponent = weaponObj.GetComponent<WeaponBehavior>();
@@ -267,6 +266,9 @@ public class ExtraItemADs : MonoBehaviour {
    
     public void headshoot_in()
     { 
+        AudioHeadShoot.Play();
+        HeadShoot.MoveIn();
+        Invoke("headshoot_out", 3.0f);
     }
     public void headshoot_out()
     {
@@ -308,7 +310,7 @@ public class ExtraItemADs : MonoBehaviour {
         weaponObj = PlayerWeaponsComponent.weaponOrder[PlayerPref.primarygun + 2];
         WeaponBehaviorComponent = weaponObj.GetComponent<WeaponBehavior>();
         WeaponBehaviorComponent.ammo = WeaponBehaviorComponent.maxAmmo;
-        TxtAmo.text = WeaponBehaviorComponent.ammo + "/" + WeaponBehaviorComponent.maxAmmo;
+        TxtAmoPrimary.text = WeaponBehaviorComponent.ammo + "/" + WeaponBehaviorComponent.maxAmmo;
         weaponObj = PlayerWeaponsComponent.weaponOrder[PlayerPref.secondarygun + 2];
         WeaponBehaviorComponent = weaponObj.GetComponent<WeaponBehavior>();
         WeaponBehaviorComponent.ammo = WeaponBehaviorComponent.maxAmmo;
