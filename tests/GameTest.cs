@@ -69,7 +69,7 @@ public abstract class GameTest
 				f.SetValue(target, Add(Hidden(Child(owner, f.Name)), t));
 			else if (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(GameObject).Assembly)
 				f.SetValue(target, Add(Child(owner, f.Name), t));
-			else if (t.IsDefined(typeof(SerializableAttribute), false) && !t.IsEnum)
+			else if (t.IsDefined(typeof(SerializableAttribute), false) && t.IsClass && t != typeof(string))
 			{
 				object group = Activator.CreateInstance(t);
 				Wire(group, owner);
