@@ -459,9 +459,7 @@ public class LevelSelection : MonoBehaviour {
 
 		if (!is_car_buyed) {
 			
-			// The check uses a strict greater-than, so a balance exactly equal to the price does
-			// not allow the purchase.
-			if (PlayerPrefs.GetInt ("total_coin") > car_price [carmodel]) {
+			if (PlayerPrefs.GetInt ("total_coin") >= car_price [carmodel]) {
 				
 				int i = PlayerPrefs.GetInt ("total_coin") - car_price [carmodel];
 				

@@ -202,9 +202,7 @@ public class MM_Animation : MonoBehaviour {
 		Store.MoveOut (GUIAnimSystem.eGUIMove.Self);
 	}
 	public void ShopToStore() {
-		// status is set to "Menu" even though the Store panel is the one left open, so the next
-		// Escape from here goes to the quit path.
-		status = "Menu";
+		status = "Store";
 		Store.MoveIn (GUIAnimSystem.eGUIMove.Self);
 		Shop.MoveOut (GUIAnimSystem.eGUIMove.Self);
 	}
