@@ -34,6 +34,8 @@ public class GP_animation : MonoBehaviour {
         TargetTask.MoveOut();
     }
     public void ExtraTaskCompleteShow(String Task) {
+        TxtExtraTaskComple.text = Task;
+        ExtraTaskComplete.MoveIn();
         Invoke("ExtraTaskCompleteHide", 10.0f);
     }
     public void ExtraTaskCompleteHide()
