@@ -67,6 +67,8 @@ public abstract class GameTest
 				f.SetValue(target, Hidden(Child(owner, f.Name)));
 			else if (t == typeof(GAui))
 				f.SetValue(target, Add(Hidden(Child(owner, f.Name)), t));
+			else if (t == typeof(Transform))
+				f.SetValue(target, Child(owner, f.Name).transform);
 			else if (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(GameObject).Assembly)
 				f.SetValue(target, Add(Child(owner, f.Name), t));
 			else if (t.IsDefined(typeof(SerializableAttribute), false) && t.IsClass && t != typeof(string))
