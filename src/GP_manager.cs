@@ -513,10 +513,9 @@ public class GP_manager : MonoBehaviour {
 		
 		GPGameCompleted.Hint.text = hints[UnityEngine.Random.Range(0,hints.Length)];
 		GPGameCompleted.TxtQuest.text = PlayerPref.TotalQuest.ToString();
-		// Adds 12 plus 2 per kill, but the label shows 100 plus 2 per kill; with 5 kills the bank
-		// gets 22 and the label reads "+110".
+		// Adds 12 plus 2 per kill, and the label shows that amount; with 5 kills "+22".
 		PlayerPref.TotalDoller = PlayerPref.TotalDoller + 12 + PlayerPref.KillEnemy * 2;
-		GPGameCompleted.TxtCash.text = "+" + (100 + PlayerPref.KillEnemy * 2);
+		GPGameCompleted.TxtCash.text = "+" + (12 + PlayerPref.KillEnemy * 2);
 		PlayerPrefs.SetInt ("TotalDoller", PlayerPref.TotalDoller);
 		Time.timeScale = 0;
 		
@@ -655,8 +654,9 @@ public class GP_manager : MonoBehaviour {
 	public void NextMission()
 	{
 		int next = PlayerPref.MissionNo + 1;
-		// Sets unlock to next outright, and can lower a higher saved value.
-		PlayerPrefs.SetInt ("Total_unlock_levels",(PlayerPref.MissionNo + 1));
+		// Raises unlock to next, never lowering a higher saved value.
+		if (PlayerPrefs.GetInt ("Total_unlock_levels") <= PlayerPref.MissionNo)
+			PlayerPrefs.SetInt ("Total_unlock_levels",(PlayerPref.MissionNo + 1));
 		PlayerPref.IsComeFromMenu = true;
 		info = GameObject.Find("AllMissionInfo").gameObject.GetComponent<AllMissionInfo>();
 		PlayerPref.LevelNo = next;
@@ -674,9 +674,9 @@ public class GP_manager : MonoBehaviour {
 	public void Home ()
 	{
 		Time.timeScale = 1;
-		// Adds this run's timer to the total; GameCompleted also adds it, so leaving after a win
-		// counts the run twice.
-		saveTotalTime ();
+		// Adds this run's timer to the total, unless GameCompleted already added it on the win.
+		if (!GPGameCompleted.Gamecompleted.activeSelf)
+			saveTotalTime ();
 		Application.LoadLevel (0);
 	}
 	

@@ -50,7 +50,7 @@ public class Target : MonoBehaviour
         GPTargetArea[currentArea].killEnemy ++ ;
         Debug.Log("kill enemy  = "+GPTargetArea[currentArea].killEnemy);
 
-		if(GPTargetArea[currentArea].killEnemy >= GPTargetArea[currentArea].Enemyies.Length)
+		if(GPTargetArea[currentArea].killEnemy >= GPTargetArea[currentArea].Enemyies.Length && currentArea + 1 < TotalArea)
         {
 			currentArea ++;
 
