@@ -123,11 +123,11 @@ public class Quest : MonoBehaviour {
 		QuestTask[37] ="MP5击败 ["+Target[37]+"]个 敌人";
 		QuestTask[47] ="MP5击败 ["+Target[47]+"]个 敌人";
 		//------------------FNP-90---------------
-		QuestTask[57] ="FNP-90击败 ["+Target[67]+"]个 敌人";
+		QuestTask[57] ="FNP-90击败 ["+Target[57]+"]个 敌人";
 		QuestTask[67] ="FNP-90击败 ["+Target[67]+"]个 敌人";
-		QuestTask[77] ="FNP-90击败["+Target[67]+"]个 敌人";
-		QuestTask[87] ="FNP-90击败 ["+Target[67]+"]个 敌人";
-		QuestTask[97] ="FNP-90击败 ["+Target[67]+"]个 敌人";
+		QuestTask[77] ="FNP-90击败["+Target[77]+"]个 敌人";
+		QuestTask[87] ="FNP-90击败 ["+Target[87]+"]个 敌人";
+		QuestTask[97] ="FNP-90击败 ["+Target[97]+"]个 敌人";
 		//--------------------Re_Battle---------------------
 		QuestTask[8]  = "完成任务 11";
 		QuestTask[18] = "完成任务 12";
@@ -331,9 +331,7 @@ public class Quest : MonoBehaviour {
 					
 				}
 			}
-			// All five tests compare against 57, so only slot 57 gets FNP progress; slots 67 to 97
-			// keep their earlier stored values.
-			if(i==57||i==57||i==57||i==57||i==57){
+			if(i==57||i==67||i==77||i==87||i==97){
 				if(PlayerPrefs.GetInt ("TaskCompleted"+i)==0){
 					
 					if(Target[i]!=0){
@@ -459,6 +457,18 @@ public class Quest : MonoBehaviour {
 		
 		}
 	/// <summary>
+	/// A Claim button passes itself: marks quest No completed, adds Price to the saved medals.
+	/// </summary>
+	public void claimQuest(GameObject claim)
+	{
+		int no=(int)claim.transform.Find("No").GetComponent<Slider>().value;
+		PlayerPrefs.SetInt("TaskCompleted"+no,1);
+		PlayerPref.TotalMedal=PlayerPrefs.GetInt("TotalMedal")+(int)claim.transform.Find("Price").GetComponent<Slider>().value;
+		PlayerPrefs.SetInt("TotalMedal",PlayerPref.TotalMedal);
+		PlayerPref.TotalQuest--;
+		resetQuest();
+	}
+	/// <summary>
 	/// Fills each row from items[i]; quest must hold at least as many entries as items.
 	/// </summary>
 	private void LogItems(string title)
@@ -476,8 +486,8 @@ public class Quest : MonoBehaviour {
 			quest[i].gameObject.transform.Find("Txt_percent").GetComponent<Text>().text=(items[i].Percentage>100?100:items[i].Percentage)+"%";
 			quest[i].gameObject.transform.Find("Text_medal").GetComponent<Text>().text="+"+items[i].medal;
 			
-			// The Claim button's hidden sliders carry the quest number and its reward, for the
-			// claim handler to read.
+			// The Claim button's hidden sliders carry the quest number and its reward, for
+			// claimQuest to read.
 			quest[i].gameObject.transform.Find("Claim").Find("No").GetComponent<Slider>().value=(float)items[i].No;
 			quest[i].gameObject.transform.Find("Claim").Find("Price").GetComponent<Slider>().value=(float)items[i].medal;
 			

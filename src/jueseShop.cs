@@ -124,6 +124,7 @@ public class jueseShop : MonoBehaviour
             {
                 //进行购买
                 PlayerPref.TotalDoller -= price;
+                PlayerPrefs.SetInt("TotalDoller", PlayerPref.TotalDoller);
                 textCash.text = PlayerPref.TotalDoller.ToString();
                 //购买成功
                 cardProperty[ind][0] = "0";
