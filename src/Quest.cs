@@ -486,8 +486,8 @@ public class Quest : MonoBehaviour {
 			quest[i].gameObject.transform.Find("Txt_percent").GetComponent<Text>().text=(items[i].Percentage>100?100:items[i].Percentage)+"%";
 			quest[i].gameObject.transform.Find("Text_medal").GetComponent<Text>().text="+"+items[i].medal;
 			
-			// The Claim button's hidden sliders carry the quest number and its reward, for
-			// claimQuest to read.
+			// The Claim button's hidden sliders carry the quest number and its reward, for the
+			// claim handler to read.
 			quest[i].gameObject.transform.Find("Claim").Find("No").GetComponent<Slider>().value=(float)items[i].No;
 			quest[i].gameObject.transform.Find("Claim").Find("Price").GetComponent<Slider>().value=(float)items[i].medal;
 			
