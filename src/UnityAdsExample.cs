@@ -277,7 +277,7 @@ public class UnityAdsExample : MonoBehaviour
                     gameObject.GetComponent<MM_manager>().ResetDoler();
                 }
                 ChanceShow = 0;
-                Bonus = 2;
+                Bonus = 1;
                 break;
             case "Armor":
                 danyao.SetActive(true);

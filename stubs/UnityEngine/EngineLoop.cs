@@ -94,6 +94,7 @@ namespace UnityEngine
             OpenedURL = null;
             QuitRequested = false;
             SdkCalls.Clear();
+            Advertisements.Advertisement.Shown.Clear();
         }
 
         internal static void ClearScene()
