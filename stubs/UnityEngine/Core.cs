@@ -211,7 +211,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -233,7 +232,7 @@ namespace UnityEngine
                     float enter = along - (float)Math.Sqrt(r2 - off2);
                     if (enter < 0f || enter > maxDistance || enter >= best) continue;
                     best = enter;
-                    hitInfo = new RaycastHit { collider = c, distance = enter };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             return hitInfo.collider != null;
         }

@@ -49,8 +49,6 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f) { EngineLoop.ScheduleDestroy(obj, t); }
 
         internal virtual void DestroyNow() { destroyed = true; }
-
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
@@ -244,7 +242,6 @@ namespace UnityEngine
         public Vector3 localScale { get; set; } = Vector3.one;
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
-        public Transform parent { get { return parentTransform; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
