@@ -224,7 +224,7 @@ public class GP_manager : MonoBehaviour {
 			// below 0.
 			tempt = Mathf.Clamp (tempt, 0, tempt);
 			minutes = Mathf.Floor (tempt / 60);
-			seconds = tempt % 60;
+			seconds = Mathf.Floor (tempt % 60);
 			if (tempt <= 10)
 				GPMain.TxtTime.color = Color.red;
 			// Keeps running every frame at zero until Timeover sets IsGameOver through the
@@ -235,7 +235,7 @@ public class GP_manager : MonoBehaviour {
 		} else 
 		{
 			minutes = Mathf.Floor (timer / 60);
-			seconds = timer % 60;
+			seconds = Mathf.Floor (timer % 60);
 		}
 		
 		GPMain.TxtTime.text = string.Format ("{0:0}:{1:00}", minutes, seconds);    

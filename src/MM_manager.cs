@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Main menu manager: shows the saved cash and medals, and holds one loading slider per level.
+/// Main menu manager: loads the saved cash, medals, grenades and armor, shows the cash and medals,
+/// and holds one loading slider per level.
 /// </summary>
 public class MM_manager : MonoBehaviour {
 	[Serializable]
@@ -20,6 +21,8 @@ public class MM_manager : MonoBehaviour {
 	{
 		PlayerPref.TotalDoller = PlayerPrefs.GetInt ("TotalDoller");
 		PlayerPref.TotalMedal = PlayerPrefs.GetInt ("TotalMedal");
+		PlayerPref.TotalGrenade = PlayerPrefs.GetInt ("TotalGarnade");
+		PlayerPref.TotalArmor = PlayerPrefs.GetInt ("TotalArmor");
 		ResetDoler ();
 	}
 

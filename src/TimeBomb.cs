@@ -65,7 +65,7 @@ void Update () {
 
 	// Example: 95.2 s left shows 01:35.
 	minutes = Mathf.Floor(temp / 60);
-	seconds = temp % 60;
+	seconds = Mathf.Floor(temp % 60);
 
 	TxtTimeBump.text = string.Format("{0:00}:{1:00}", minutes, seconds);	
 

@@ -52,6 +52,8 @@ public class AdTests : GameTest
 		ads.qiandao = Build("Qiandao", typeof(Qiandao)).GetComponent<Qiandao>();
 		ads.baoxiang = Build("Baoxiang", typeof(Baoxiang)).GetComponent<Baoxiang>();
 		var chest = (Animator)Add(ads.baoxiang.bxObj, typeof(Animator));
+		PlayerPrefs.SetInt("TotalGarnade", 2);
+		PlayerPrefs.SetInt("TotalArmor", 1);
 		EngineLoop.Step();
 
 		Video("Medal");
@@ -67,11 +69,11 @@ public class AdTests : GameTest
 		Assert.Equal("12", menu.TxtCash.text);
 		Popup(2, 12);
 		Video("Grenade");
-		Assert.Equal(1, PlayerPrefs.GetInt("TotalGarnade"));
+		Assert.Equal(3, PlayerPrefs.GetInt("TotalGarnade"));
 		Assert.True(Shows(ads, "grenade"));
 		Popup(0, 1);
 		Video("Armor");
-		Assert.Equal(1, PlayerPrefs.GetInt("TotalArmor"));
+		Assert.Equal(2, PlayerPrefs.GetInt("TotalArmor"));
 		Assert.True(Shows(ads, "armor"));
 		Popup(1, 1);
 		Video("gengduojinbi");

@@ -48,15 +48,17 @@ public class MissionTests : GameTest
 	public void ClockCountsUpOrTheBombMinutesDownToTheLoseScreen()
 	{
 		Play(3);
-		EngineLoop.Run(65);
+		EngineLoop.Run(59.6f);
+		Assert.Equal("0:59", gp.GPMain.TxtTime.text);
+		EngineLoop.Run(5.5f);
 		Assert.Equal("1:05", gp.GPMain.TxtTime.text);
 
 		gp.Replay();
 		Play(3, true);
-		EngineLoop.Run(49);
+		EngineLoop.Run(48.5f);
 		Assert.Equal("0:11", gp.GPMain.TxtTime.text);
 		Assert.NotEqual(Color.red, gp.GPMain.TxtTime.color);
-		EngineLoop.Run(1.1f);
+		EngineLoop.Run(1.6f);
 		Assert.Equal(Color.red, gp.GPMain.TxtTime.color);
 		EngineLoop.Run(10.5f);
 		Assert.Equal(0f, player.hitPoints);

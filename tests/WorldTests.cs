@@ -126,7 +126,7 @@ public class WorldTests : GameTest
 		TimeBomb bomb = Bomb();
 		var task = gp.GetComponent<GP_animation>();
 		GameObject icon = bomb.MMIcon.gameObject;
-		EngineLoop.Run(1);
+		EngineLoop.Run(0.3f);
 		Assert.Equal("01:59", bomb.TxtTimeBump.text);
 		LookAtBomb();
 		EngineLoop.Run(2.9f);
