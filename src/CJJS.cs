@@ -27,7 +27,7 @@ public class CJJS : MonoBehaviour {
         if (tempmc == 1)
         {
             cjwenzi.SetActive(true);
-            sbwenzi.SetActive(true);
+            sbwenzi.SetActive(false);
 
         }
         else

@@ -102,6 +102,7 @@ public class ExtraItemADs : MonoBehaviour {
     
     public void lackofcash_out()
     {
+        CancelInvoke("delaytimetozero");
         Time.timeScale = 1;
         Lackofcash.MoveOut(GUIAnimSystem.eGUIMove.Self);
     }

@@ -334,10 +334,9 @@ public class GP_manager : MonoBehaviour {
 		PlayerPrefs.SetInt ("upgradearmor", 3);
 		float untilUpdates = PlayerPrefs.GetInt ("upgradearmor")*5;
 		
-		armortime = 20f;
+		armortime = 1f;
 		
-		// Tweens from 20 to 0, but fillAmount is clamped to 0..1, so the ring stays full until the
-		// value drops below 1 in the last 0.75 s.
+		// Tweens the ring's fillAmount from full (1) to 0.
 		iTween.ValueTo(gameObject, iTween.Hash("from",armortime,"to",armortime*0f,"time",untilUpdates,"onupdate","UpdateArmor","oncomplete","armorend"));
 	}
 	
@@ -391,9 +390,8 @@ public class GP_manager : MonoBehaviour {
 
 	public void CheckMissionCompleteCondition()
 	{
-		// Fires on every kill at or past the target, so each extra kill queues another
-		// GameCompleted.
-		if (PlayerPref.KillEnemy >= PlayerPref.TotalEnemy)
+		// Fires on every kill at or past the target, unless a GameCompleted is already queued.
+		if (PlayerPref.KillEnemy >= PlayerPref.TotalEnemy && !IsInvoking ("GameCompleted"))
 		{
 			
 			if (GPMissionInfo.IsExtraItemPick)

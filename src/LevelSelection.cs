@@ -237,11 +237,13 @@ public class LevelSelection : MonoBehaviour {
 				if(portion_no * Text_levelno.Length + i >= total_level_unlock) 
 				{
 					lock_[i].SetActive(true);
+					Text_levelno [i].gameObject.SetActive(false);
 					
 				}
 				else 
 				{
 					lock_[i].SetActive(false);
+					Text_levelno [i].gameObject.SetActive(true);
 				}
 				
 				
@@ -278,11 +280,13 @@ public class LevelSelection : MonoBehaviour {
 				if(portion_no * Text_levelno.Length + i >= total_level_unlock) 
 				{
 					lock_[i].SetActive(true);
+					Text_levelno [i].gameObject.SetActive(false);
 					
 				}
 				else 
 				{
 					lock_[i].SetActive(false);
+					Text_levelno [i].gameObject.SetActive(true);
 				}
 				
 				

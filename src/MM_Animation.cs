@@ -84,7 +84,9 @@ public class MM_Animation : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		MainMenu.MoveIn (GUIAnimSystem.eGUIMove.Self);
+		// Awake may already have opened the shop; the menu then stays out.
+		if (status == "Menu")
+			MainMenu.MoveIn (GUIAnimSystem.eGUIMove.Self);
 		GUIAnimSystem.Instance.SetGraphicRaycasterEnable(m_Canvas, true);
 		
 		if(ADManager._ADManager)

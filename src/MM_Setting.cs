@@ -240,13 +240,13 @@ public class MM_Setting : MonoBehaviour {
 			PlayerPrefs.SetInt("music",1); 
 
 			
-			// Play starts the music if it is stopped. UnPause resumes it if Pause was called
-			// earlier.
+			// UnPause resumes the music if Pause was called earlier; Play starts it if it is
+			// stopped.
+			bbmusic.UnPause();
 			if(!bbmusic.isPlaying)
 			{
 				bbmusic.Play();
 			}
-			bbmusic.UnPause();
 		}
 		else {
             music.gameObject.transform.Find("Background").GetComponent<Image>().enabled=true;

@@ -17,8 +17,7 @@ public class MineLight : MonoBehaviour {
 		Debug.Log("pack id   =   "+Application.identifier);
 		increasingPower();
 	
-		// Target stays unset if no "FPS Player" object exists at start, and Update reads
-		// Target.transform every frame.
+		// Target stays unset if no "FPS Player" object exists at start; Update then does nothing.
 		if (GameObject.Find("FPS Player")) {  
 			
 			Target= GameObject.Find("FPS Player").transform;
@@ -41,15 +40,17 @@ public class MineLight : MonoBehaviour {
 	/// </summary>
 	void  increasingPower()
 	{
-		iTween.ValueTo(gameObject,iTween.Hash("from",0.25f,"to",1.0f,"time",0.35f,"eassetype",iTween.EaseType.linear,"onupdate","colorUpdate","oncomplete","decreasingPower"));
+		iTween.ValueTo(gameObject,iTween.Hash("from",0.25f,"to",1.0f,"time",0.35f,"easetype",iTween.EaseType.linear,"onupdate","colorUpdate","oncomplete","decreasingPower"));
 	}
 	void  decreasingPower()
 	{
-		iTween.ValueTo(gameObject,iTween.Hash("from",1.0f,"to",0.25f,"time",0.35f,"eassetype",iTween.EaseType.linear,"onupdate","colorUpdate","oncomplete","increasingPower"));
+		iTween.ValueTo(gameObject,iTween.Hash("from",1.0f,"to",0.25f,"time",0.35f,"easetype",iTween.EaseType.linear,"onupdate","colorUpdate","oncomplete","increasingPower"));
 	}
 	
 	// Update is called once per frame
 	void Update () {
+		if (!Target)
+			return;
 		playerDistance=Vector3.Distance(Target.transform.position,transform.position);
 		
 		// The flag is shared and static, so the first mine within 9 units warns once for every

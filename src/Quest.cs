@@ -400,11 +400,6 @@ public class Quest : MonoBehaviour {
 			}
 		}
 
-		// Both lists are emptied here, so LogItems below finds nothing and the rows stay unfilled
-		// until resetQuest runs.
-		items.RemoveRange(0,items.Count);
-		quest.Clear();
-
 			items = items.OrderByDescending (w => w.Percentage).ToList ();
 			LogItems ("Sorted");
 

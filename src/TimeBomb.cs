@@ -62,6 +62,8 @@ void Update () {
 	if(IsDifuseBump==true)return;
 	timer += Time.deltaTime;
 	temp=RemainingTime-timer;
+	// At zero the countdown holds 00:00 and the bomb can no longer be defused.
+	if(temp <= 0) return;
 
 	// Example: 95.2 s left shows 01:35.
 	minutes = Mathf.Floor(temp / 60);
@@ -74,11 +76,10 @@ void Update () {
 	RaycastHit hit;
 
 		if (mainCamera != null) {
-			if (Physics.Raycast (mainCamera.transform.position, mainCamera.transform.forward, out hit, 5f)) {
-
-				// The ray, 5 units long, must hit the timeBomb collider, and the camera must also
-				// be within 6 units.
-				if (hit.collider.tag == "timeBomb" && playerDistance < 6f) { 
+			// The ray, 5 units long, must hit the timeBomb collider, and the camera must also
+			// be within 6 units; otherwise a defuse under way stops.
+			if (Physics.Raycast (mainCamera.transform.position, mainCamera.transform.forward, out hit, 5f)
+				&& hit.collider.tag == "timeBomb" && playerDistance < 6f) { 
 					if (!IsStartDufusingBomp) {
 						IsStartDufusingBomp = true;
 
@@ -102,8 +103,6 @@ void Update () {
 
 					}
 				}
-		
-			}
 		
 		}
 	

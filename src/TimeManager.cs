@@ -12,7 +12,11 @@ public class TimeManager : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-
+		// Eases time back to 1 over slowdownLength real seconds; a pause (0) is left as it is.
+		if (Time.timeScale > 0 && Time.timeScale < 1) {
+			Time.timeScale = Mathf.Clamp (Time.timeScale + (1f / slowdownLength) * Time.unscaledDeltaTime, 0f, 1f);
+			Time.fixedDeltaTime = Time.timeScale * 0.02f;
+		}
 	}
 
     public void DoSlowmotion()

@@ -382,7 +382,6 @@ public class UnityAdsExample : MonoBehaviour
                         if (CJManager._cjManager.jinbi >= 400)
                         {
                             CJManager._cjManager.jinbi -= 400;
-                            PlayerPref.TotalGrenade += 1;
                             gameObject.GetComponent<ExtraItemADs>().player.HealPlayer(100, false);
                         }
                         else
@@ -394,7 +393,6 @@ public class UnityAdsExample : MonoBehaviour
                         if (CJManager._cjManager.jinbi >= 400)
                         {
                             CJManager._cjManager.jinbi -= 400;
-                            PlayerPref.TotalGrenade += 1;
                             gameObject.GetComponent<ExtraItemADs>().cjAddBullet();
                         }
                         else

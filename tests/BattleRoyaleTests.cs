@@ -77,7 +77,7 @@ public class BattleRoyaleTests : GameTest
 		Assert.False(gp.cjjs.activeSelf);
 		cj.npcDead();
 
-		Assert.True(gp.cjjs.activeSelf && grading.enabled && result.cjwenzi.activeSelf);
+		Assert.True(gp.cjjs.activeSelf && grading.enabled && result.cjwenzi.activeSelf && !result.sbwenzi.activeSelf);
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(1, PlayerPrefs.GetInt("chijicishu"));
 		Assert.Equal("1", result.mc.text);

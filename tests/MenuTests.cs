@@ -56,6 +56,8 @@ public class MenuTests : GameTest
 		PlayerPref.isGoWeaopnShop = true;
 		MM_Animation menu = Menu();
 		Assert.True(Shown(menu.Shop));
+		EngineLoop.Step();
+		Assert.False(Shown(menu.MainMenu));
 		menu.ShopToStore();
 		Assert.True(Shown(menu.Store));
 		Escape();

@@ -109,8 +109,10 @@ public class MissionTests : GameTest
 
 		PlayerPref.ExtraTask_achivement++;
 		gp.CheckMissionCompleteCondition();
+		Kill();
 		EngineLoop.Run(2);
 		Assert.True(gp.GPGameCompleted.Gamecompleted.activeSelf);
+		Assert.Equal(16, PlayerPrefs.GetInt("TotalDoller"));
 		Assert.Equal(5, PlayerPrefs.GetInt("Total_unlock_levels"));
 		Assert.True(LibaoManager._libaoManager.shouchonglibao.activeSelf);
 		LibaoManager._libaoManager.close();
@@ -257,10 +259,10 @@ public class MissionTests : GameTest
 		Assert.Equal("0", gp.GPMain.TxtGarnade.text);
 
 		gp.StartArmor();
-		EngineLoop.Run(14.5f);
-		Assert.Equal(0.67f, gp.GPMain.ImgArmor.fillAmount, 2);
+		EngineLoop.Run(7.5f);
+		Assert.Equal(0.5f, gp.GPMain.ImgArmor.fillAmount, 2);
 		Assert.True(gp.GPMain.GlowArmor.activeSelf);
-		EngineLoop.Run(0.5f);
+		EngineLoop.Run(7.5f);
 		Assert.Equal(0f, gp.GPMain.ImgArmor.fillAmount);
 		Assert.False(gp.GPMain.GlowArmor.activeSelf);
 	}

@@ -173,7 +173,6 @@ public class RewardTests : GameTest
 			Assert.Contains("[" + i / 10 + "]", quest.QuestTask[i]);
 		}
 
-		quest.resetQuest();
 		Func<int, string, string> text = (r, part) => rows[r].transform.Find(part).GetComponent<Text>().text;
 		Assert.Equal("100%", text(0, "Txt_percent"));
 		Assert.Equal("击败 10个 敌人", text(0, "Task"));

@@ -63,6 +63,12 @@ public class ShopTests : GameTest
 		shop.lackofcash_out();
 		Assert.False(Shown(shop.Lackofcash));
 		Assert.Equal(399, PlayerPrefs.GetInt("TotalDoller"));
+
+		shop.healthAnimate_in();
+		shop.useButon_health();
+		shop.lackofcash_out();
+		EngineLoop.Run(1.1f);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

@@ -156,10 +156,24 @@ public class WorldTests : GameTest
 		Bomb();
 		PlayerPref.KillEnemy = PlayerPref.TotalEnemy;
 		LookAtBomb();
-		EngineLoop.Run(3.1f);
+		EngineLoop.Run(1.5f);
+		GameObject.Find("Weapon Camera").transform.rotation = Quaternion.Euler(0, 180, 0);
+		EngineLoop.Run(3);
+		Assert.Equal(0, PlayerPref.ExtraTask_achivement);
+		LookAtBomb();
+		EngineLoop.Run(1.8f);
+		Assert.Equal(1, PlayerPref.ExtraTask_achivement);
 		Assert.False(gp.GPGameCompleted.Gamecompleted.activeSelf);
 		EngineLoop.Run(2);
 		Assert.True(gp.GPGameCompleted.Gamecompleted.activeSelf);
+	}
+
+	[Fact]
+	public void TheBombCountdownHoldsAtZero()
+	{
+		TimeBomb bomb = Bomb();
+		EngineLoop.Run(121);
+		Assert.Equal("00:00", bomb.TxtTimeBump.text);
 	}
 
 	Typewriter[] Briefing()
@@ -258,8 +272,11 @@ public class WorldTests : GameTest
 	public void SlowMotionSlowsTimeAndPhysics()
 	{
 		Build("Time", typeof(TimeManager)).GetComponent<TimeManager>().DoSlowmotion();
+		Assert.Equal(0.001f, Time.fixedDeltaTime, 5);
 		EngineLoop.Step();
 		Assert.Equal(0.001f, Time.deltaTime, 5);
-		Assert.Equal(0.001f, Time.fixedDeltaTime, 5);
+		EngineLoop.Run(2);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(0.02f, Time.fixedDeltaTime, 5);
 	}
 }

@@ -39,6 +39,7 @@ namespace UnityEngine
         {
             frame++;
             realtime += seconds;
+            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
             keys = pressed;
@@ -159,6 +160,11 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour mb, string method)
         {
             invokes.RemoveAll(i => i.target == (Object)mb && (method == null || i.method == method));
+        }
+
+        internal static bool IsInvoking(MonoBehaviour mb, string method)
+        {
+            return invokes.Any(i => i.target == (Object)mb && i.method == method);
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)

@@ -303,6 +303,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time); }
         public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
+        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
