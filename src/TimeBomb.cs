@@ -9,7 +9,7 @@ public TextMesh TxtTimeBump;
 
 public AudioSource AsBombDifuse;
 
-bool IsDifuseBump;
+bool IsBombDefused;
 
 
 Camera mainCamera;
@@ -25,7 +25,7 @@ float defusetime=6;
 float minutes;
 float seconds;
 float timer;
-float temp;
+float timeLeft;
 
 public AudioSource aSource;
 float playerDistance;
@@ -56,18 +56,18 @@ float vl;
 public bl_MiniMapItem MMIcon;
 void Update () {
 
-	if(temp <= 0) {
+	if(timeLeft <= 0) {
 		TxtTimeBump.text = string.Format("{0:00}:{1:00}", 0, 0);	
 	}
-	if(IsDifuseBump==true)return;
+	if(IsBombDefused==true)return;
 	timer += Time.deltaTime;
-	temp=RemainingTime-timer;
+	timeLeft=RemainingTime-timer;
 	// At zero the countdown holds 00:00 and the bomb can no longer be defused.
-	if(temp <= 0) return;
+	if(timeLeft <= 0) return;
 
 	// Example: 95.2 s left shows 01:35.
-	minutes = Mathf.Floor(temp / 60);
-	seconds = Mathf.Floor(temp % 60);
+	minutes = Mathf.Floor(timeLeft / 60);
+	seconds = Mathf.Floor(timeLeft % 60);
 
 	TxtTimeBump.text = string.Format("{0:00}:{1:00}", minutes, seconds);	
 
@@ -80,8 +80,8 @@ void Update () {
 			// be within 6 units; otherwise a defuse under way stops.
 			if (Physics.Raycast (mainCamera.transform.position, mainCamera.transform.forward, out hit, 5f)
 				&& hit.collider.tag == "timeBomb" && playerDistance < 6f) { 
-					if (!IsStartDufusingBomp) {
-						IsStartDufusingBomp = true;
+					if (!IsStartDefusingBomb) {
+						IsStartDefusingBomb = true;
 
 						// Tweens from defusetime down to 1 over half that value, so the first run
 						// goes 6 to 1 in 3 s. defusetime follows the tween, so if it is
@@ -95,11 +95,11 @@ void Update () {
 			
 				} else {
 
-					if (IsStartDufusingBomp) {
+					if (IsStartDefusingBomb) {
 
 						iTween.Stop (gameObject);
 
-						IsStartDufusingBomp = false;
+						IsStartDefusingBomb = false;
 
 					}
 				}
@@ -108,10 +108,10 @@ void Update () {
 	
 
 }
-bool IsStartDufusingBomp;
+bool IsStartDefusingBomb;
 void StartDefusingBomb()
 {
-	IsStartDufusingBomp = true;
+	IsStartDefusingBomb = true;
 }
 void EndDefusingBomb()
 {
@@ -133,7 +133,7 @@ void EndDefusingBomb()
 
 	gameObject.GetComponent<AudioSource>().enabled=false;
 	// Once set, Update returns early and the countdown freezes.
-	IsDifuseBump=true;
+	IsBombDefused=true;
 	TxtTimeBump.text = "停止";
 	Bar.text=string.Empty;
 
