@@ -102,7 +102,7 @@ public class GP_manager : MonoBehaviour {
 	
 	private float minutes;
 	private float seconds;
-	private float tempt;
+	private float timeLeft;
 	public static float timer;
 	
 	private int bulletLeft;
@@ -218,18 +218,18 @@ public class GP_manager : MonoBehaviour {
 		if (PlayerPref.isExtraItemPick) 
 		{
 			// Countdown mode: DefuseBombTime is in minutes. With 2 minutes and 30.5 s played,
-			// tempt = 89.5, shown as "1:29".
-			tempt = 60 * PlayerPref.DefuseBombTime - timer;
-			// Clamp with tempt as the upper bound only cuts the lower end, so the value never goes
+			// timeLeft = 89.5, shown as "1:29".
+			timeLeft = 60 * PlayerPref.DefuseBombTime - timer;
+			// Clamp with timeLeft as the upper bound only cuts the lower end, so the value never goes
 			// below 0.
-			tempt = Mathf.Clamp (tempt, 0, tempt);
-			minutes = Mathf.Floor (tempt / 60);
-			seconds = Mathf.Floor (tempt % 60);
-			if (tempt <= 10)
+			timeLeft = Mathf.Clamp (timeLeft, 0, timeLeft);
+			minutes = Mathf.Floor (timeLeft / 60);
+			seconds = Mathf.Floor (timeLeft % 60);
+			if (timeLeft <= 10)
 				GPMain.TxtTime.color = Color.red;
 			// Keeps running every frame at zero until Timeover sets IsGameOver through the
 			// player's death path or GameOver.
-			if (tempt <= 0) {
+			if (timeLeft <= 0) {
 				Timeover (Camera.main.transform.position);
 			}
 		} else 
