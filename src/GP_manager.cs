@@ -144,7 +144,7 @@ public class GP_manager : MonoBehaviour {
 		
 		PlayerPref.TotalDoller = PlayerPrefs.GetInt("TotalDoller");
 		PlayerPref.TotalMedal = PlayerPrefs.GetInt("TotalMedal");
-		PlayerPref.is_apply_chang = is_apply_change;		
+		PlayerPref.is_apply_change = is_apply_change;		
 		
 		// Every slider change also clears IsGameOver and IsGamePause, so moving the zoom slider
 		// unfreezes Update.
@@ -697,7 +697,7 @@ public class GP_manager : MonoBehaviour {
 	{
 		Home ();
 		
-		PlayerPref.isGoWeaopnShop = true;
+		PlayerPref.isGoWeaponShop = true;
 	}
 
 	IEnumerator showGameoverADs(){

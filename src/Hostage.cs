@@ -28,7 +28,7 @@ public class Hostage : MonoBehaviour {
         anim = GetComponent<Animator>();
 		// GP_manager is found only when the change flag is on; otherwise a hostage death never
 		// opens the lose screen.
-		if (PlayerPref.is_apply_chang) {
+		if (PlayerPref.is_apply_change) {
 			Ob_GPmanaer = GameObject.Find("GP_Manager").GetComponent<GP_manager>();
 		}
         anim.SetLayerWeight(1, 1.0f);

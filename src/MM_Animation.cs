@@ -32,8 +32,8 @@ public class MM_Animation : MonoBehaviour {
 		}
 		// A flag set elsewhere sends the menu straight to the shop. It is cleared first so that it
 		// fires only once.
-		if (PlayerPref.isGoWeaopnShop) {
-			PlayerPref.isGoWeaopnShop=false;
+		if (PlayerPref.isGoWeaponShop) {
+			PlayerPref.isGoWeaponShop=false;
 			MenuToShop();
 		}
 

@@ -24,9 +24,9 @@ public class MineLight : MonoBehaviour {
 			
 			
 		}
-		// The GP_Manager lookup happens only while PlayerPref.is_apply_chang is set; otherwise
+		// The GP_Manager lookup happens only while PlayerPref.is_apply_change is set; otherwise
 		// Ob_GPmanaer stays null and the warning call is skipped.
-		if (PlayerPref.is_apply_chang) {
+		if (PlayerPref.is_apply_change) {
 			Ob_GPmanaer = GameObject.Find ("GP_Manager").GetComponent<ExtraItemADs> ();
 		}
 	}

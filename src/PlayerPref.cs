@@ -62,10 +62,10 @@ public sealed class PlayerPref  {
 	/// </summary>
 	public static  bool isMinesTextShow=false;
 	public static  bool isExtraItemPick=false;
-	public static bool is_apply_chang=true;
+	public static bool is_apply_change=true;
 	
 	public static bool Use_AutoFire = true;
-	public static bool isGoWeaopnShop=false;
+	public static bool isGoWeaponShop=false;
 	
 	//menu_Control
 	

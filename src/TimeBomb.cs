@@ -139,7 +139,7 @@ void EndDefusingBomb()
 
 	SparkEffect.SetActive(true);
 
-	if(PlayerPref.is_apply_chang)
+	if(PlayerPref.is_apply_change)
 	{
 		MMIcon.HideItem();
 		MMIcon.DestroyItem(true);

@@ -53,7 +53,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void GoWeaponShopOpensTheShopOnceAndItsStoreLeadsBackToTheMenu()
 	{
-		PlayerPref.isGoWeaopnShop = true;
+		PlayerPref.isGoWeaponShop = true;
 		MM_Animation menu = Menu();
 		Assert.True(Shown(menu.Shop));
 		EngineLoop.Step();

@@ -341,7 +341,7 @@ public class MissionTests : GameTest
 		Kill();
 		EngineLoop.Run(3);
 		gp.GoShop();
-		Assert.True(PlayerPref.isGoWeaopnShop);
+		Assert.True(PlayerPref.isGoWeaponShop);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(12f, PlayerPrefs.GetFloat("Total Time Played"), 1);
 	}
