@@ -12,7 +12,7 @@ public class Hostage : MonoBehaviour {
     Animator anim;
     bool isDead = false;
 
-    GP_manager Ob_GPmanaer;
+    GP_manager Ob_GPmanager;
 
     private float playerDistance;
     private float TargetDistance;
@@ -29,7 +29,7 @@ public class Hostage : MonoBehaviour {
 		// GP_manager is found only when the change flag is on; otherwise a hostage death never
 		// opens the lose screen.
 		if (PlayerPref.is_apply_change) {
-			Ob_GPmanaer = GameObject.Find("GP_Manager").GetComponent<GP_manager>();
+			Ob_GPmanager = GameObject.Find("GP_Manager").GetComponent<GP_manager>();
 		}
         anim.SetLayerWeight(1, 1.0f);
 
@@ -121,9 +121,9 @@ public class Hostage : MonoBehaviour {
 
 	public void ShowWindowGameover()
 	{
-		if (Ob_GPmanaer != null)
+		if (Ob_GPmanager != null)
 		{
-			Ob_GPmanaer.GameOver();
+			Ob_GPmanager.GameOver();
 		}
 	}
 }

@@ -7,7 +7,7 @@ public class MineLight : MonoBehaviour {
 	/// </summary>
 	Renderer rend; 
 	Transform  Target;
-	ExtraItemADs Ob_GPmanaer;
+	ExtraItemADs Ob_ExtraItemADs;
 	float playerDistance;
 	
 	// Use this for initialization
@@ -25,9 +25,9 @@ public class MineLight : MonoBehaviour {
 			
 		}
 		// The GP_Manager lookup happens only while PlayerPref.is_apply_change is set; otherwise
-		// Ob_GPmanaer stays null and the warning call is skipped.
+		// Ob_ExtraItemADs stays null and the warning call is skipped.
 		if (PlayerPref.is_apply_change) {
-			Ob_GPmanaer = GameObject.Find ("GP_Manager").GetComponent<ExtraItemADs> ();
+			Ob_ExtraItemADs = GameObject.Find ("GP_Manager").GetComponent<ExtraItemADs> ();
 		}
 	}
 	
@@ -56,8 +56,8 @@ public class MineLight : MonoBehaviour {
 		// The flag is shared and static, so the first mine within 9 units warns once for every
 		// mine in the scene until something clears it.
 		if(!PlayerPref.isMinesTextShow && playerDistance<=9){
-			if(Ob_GPmanaer!=null){
-				Ob_GPmanaer.MinesNearby_in();
+			if(Ob_ExtraItemADs!=null){
+				Ob_ExtraItemADs.MinesNearby_in();
 			}
 			
 			PlayerPref.isMinesTextShow=true;
