@@ -20,11 +20,11 @@ public class CJJS : MonoBehaviour {
 	
     public void setData()
     {
-        int tempmc = 99 - CJManager._cjManager.npcCreateCount + 1;
-        mc.text = tempmc.ToString();
-        mc1.text = tempmc.ToString();
+        int rank = 99 - CJManager._cjManager.npcCreateCount + 1;
+        mc.text = rank.ToString();
+        mc1.text = rank.ToString();
         kill.text = CJManager._cjManager.playerKill.ToString();
-        if (tempmc == 1)
+        if (rank == 1)
         {
             cjwenzi.SetActive(true);
             sbwenzi.SetActive(false);
@@ -38,12 +38,12 @@ public class CJJS : MonoBehaviour {
        
         name.text = PlayerPrefs.GetString("playerNameID", string.Empty);
        
-           int tem = (100 - tempmc);
-            tem *= 10;
-            jingli.text = tem.ToString();
+           int reward = (100 - rank);
+            reward *= 10;
+            jingli.text = reward.ToString();
 
             PlayerPref.TotalDoller = PlayerPrefs.GetInt("TotalDoller", 0);
-            PlayerPref.TotalDoller += tem;
+            PlayerPref.TotalDoller += reward;
             PlayerPrefs.SetInt("TotalDoller", PlayerPref.TotalDoller);
 
 

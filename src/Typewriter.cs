@@ -85,16 +85,16 @@ public class Typewriter : MonoBehaviour {
 	IEnumerator typeText()
 	{
 		Debug.Log ("debug   ");
-		int abc=0;
+		int typedLetters=0;
 		foreach(char letters in textToWrite.ToCharArray())
 		{
 			// Setting doSkip stops typing at the next letter, and then neither the next typewriter
 			// nor delayf runs.
 			if (!doSkip) {
-				abc++;
+				typedLetters++;
 					MissionDetailsTextField.text += letters;
 				// The next typewriter starts while this one still waits out its last letterDelay.
-				if (abc >= textToWrite.Length) {
+				if (typedLetters >= textToWrite.Length) {
 					
 					Debug.Log ("debug   F");
 					ads.Stop ();
