@@ -301,7 +301,7 @@ public class GP_manager : MonoBehaviour {
 		PlayerPref.TotalGrenade--;
 		PlayerPref.TotalGrenade = Mathf.Clamp (PlayerPref.TotalGrenade, 0, PlayerPref.TotalGrenade);
 		PlayerPrefs.SetInt ("TotalGarnade", PlayerPref.TotalGrenade);
-		GPMain.TxtGarnade.text = (Mathf.Clamp ((int)(PlayerPref.TotalGrenade),0,PlayerPref.TotalGrenade)).ToString();
+		GPMain.TxtGarnade.text = Mathf.Clamp (PlayerPref.TotalGrenade,0,PlayerPref.TotalGrenade).ToString();
 	}
 	public void usearmor ()
 	{

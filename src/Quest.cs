@@ -483,8 +483,8 @@ public class Quest : MonoBehaviour {
 			
 			// The Claim button's hidden sliders carry the quest number and its reward, for the
 			// claim handler to read.
-			quest[i].gameObject.transform.Find("Claim").Find("No").GetComponent<Slider>().value=(float)items[i].No;
-			quest[i].gameObject.transform.Find("Claim").Find("Price").GetComponent<Slider>().value=(float)items[i].medal;
+			quest[i].gameObject.transform.Find("Claim").Find("No").GetComponent<Slider>().value=items[i].No;
+			quest[i].gameObject.transform.Find("Claim").Find("Price").GetComponent<Slider>().value=items[i].medal;
 			
 			quest[i].gameObject.transform.Find("slider_percentage").GetComponent<Slider>().value=items[i].Percentage;
 			
