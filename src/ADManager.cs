@@ -312,8 +312,7 @@ public class ADManager : MonoBehaviour {
                 else
                 {
                     buybtn.SetActive(false);
-                    string mrid11 = System.DateTime.Now.ToString("yyyy-MM-dd");
-                    if (PlayerPrefs.HasKey("libao" + mrid11))
+                    if (PlayerPrefs.HasKey("libao" + mrid))
                         lingqubtn.SetActive(false);
                     else
                         lingqubtn.SetActive(true);

@@ -214,7 +214,6 @@ public class Quest : MonoBehaviour {
 
 					if(target_in_mission!=0){
 						calculate_percentage=Re_Battle_get*100/target_in_mission;
-						int data=PlayerPrefs.GetInt("Temp_percentage ="+i);
 						// Mission percentages are capped at 100; if the mission total is 0,
 						// nothing is stored.
 						calculate_percentage=Mathf.Clamp(calculate_percentage,-10,100);
@@ -234,7 +233,6 @@ public class Quest : MonoBehaviour {
 
 					if(target_in_mission!=0){
 						calculate_percentage=Re_Battle_get*100/target_in_mission;
-						int data=PlayerPrefs.GetInt("Temp_percentage ="+i);
 						calculate_percentage=Mathf.Clamp(calculate_percentage,-10,100);
 						PlayerPrefs.SetInt("Temp_percentage ="+i,calculate_percentage);
 					}

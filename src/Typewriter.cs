@@ -119,8 +119,7 @@ public class Typewriter : MonoBehaviour {
 
 	public void delayf()
 	{
-		GameObject gp_manager_ob=null;
-		gp_manager_ob=GameObject.Find("GP_Manager").gameObject;
+		GameObject gp_manager_ob=GameObject.Find("GP_Manager").gameObject;
 
         if (FlyingCamera != null)
 		{

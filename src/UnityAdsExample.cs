@@ -118,7 +118,6 @@ public class UnityAdsExample : MonoBehaviour
                     string lastclick_time = PlayerPrefs.GetString("Playmode_Health", ct);
 
                     var last_t = System.DateTime.Parse(lastclick_time);
-                    int dif = System.DateTime.Compare(cur_t, last_t);
 
                     TimeSpan ts2 = cur_t.Subtract(last_t);
                     Debug.Log("c="+ts2.TotalSeconds);
